@@ -8,6 +8,7 @@ using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Audio;
 
 using Squared.Tiled;
+using GameJam;
 
 /// <summary>
 /// Static holder for the loaded textures, font, player, level map, entity list and particle system;

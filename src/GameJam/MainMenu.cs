@@ -4,7 +4,8 @@ using Microsoft.Xna.Framework.Graphics;
 namespace GameJam
 {
     /// <summary>
-    /// Menu with two labels at index 1; both start the game through Start.
+    /// Menu with "Start Game" at index 1, which starts the game through Start, and "Quit" at index
+    /// 2, which ends the program through Quit.
     /// </summary>
     class MainMenu : Screen
     {
@@ -24,6 +25,11 @@ namespace GameJam
             ScreenManager.Open("Main");
         }
 
+        public void Quit()
+        {
+            ScreenManager.game.Exit();
+        }
+
         public override bool Init()
         {
             GUI.Theme theme = new GUI.Theme();
@@ -32,10 +38,9 @@ namespace GameJam
             theme.label_text_hover_colour = Color.DarkRed;
             theme.label_text_hover_font = Resources.Fonts.menu;
 
-            // Both labels share index 1, so SetFocus(1) leaves the last one focused and up/down
-            // cannot move between them.
+            // Up/down move between indices 1 and 2, and SetFocus(1) starts on "Start Game".
             myGUI.Add(new Label(1, 40, 40, "Start Game", theme, Start));
-            myGUI.Add(new Label(1, 40, 80, "Quit", theme, Start));
+            myGUI.Add(new Label(2, 40, 80, "Quit", theme, Quit));
 
             myGUI.SetFocus(1);
 

@@ -14,4 +14,13 @@ namespace GameJam
 		/// </summary>
 		public byte BPM;
 	}
+
+	public static class Program
+	{
+		static void Main()
+		{
+			using (var game = new Game1())
+				game.Run();
+		}
+	}
 }
