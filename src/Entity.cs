@@ -42,13 +42,13 @@ public class Entity
         // otherwise; the other stays default.
         if (isRotating)
         {
-            // Sphere centre is offset by origin, but Draw rotates around origin at position, so
-            // the drawn centre sits at position.
-            bs = new BoundingSphere(new Vector3(position + origin, 0), spriteRect.Width / 2);
+            // Draw rotates around origin at position, so the drawn centre, and the sphere's,
+            // sits at position.
+            bs = new BoundingSphere(new Vector3(position, 0), spriteRect.Width / 2);
         }
         else
         {
-            bb = new BoundingBox(new Vector3(position, 0), new Vector3(position.X + entitySprite.Width, position.Y + entitySprite.Height, 0));
+            bb = new BoundingBox(new Vector3(position - origin, 0), new Vector3(position.X - origin.X + entitySprite.Width, position.Y - origin.Y + entitySprite.Height, 0));
         }
     }
 

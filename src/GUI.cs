@@ -115,12 +115,12 @@ class GUI
             //Up BUTTION
             if (GamePad.GetState(PlayerIndex.One).IsButtonDown(Buttons.LeftThumbstickUp) || Keyboard.GetState(PlayerIndex.One).IsKeyDown(Keys.Up) || Keyboard.GetState(PlayerIndex.One).IsKeyDown(Keys.W))
             {
-                // Same as the down step, in the other direction; index 0 or negative elements can
-                // still be reached this way when they are the neighbour.
+                // Same as the down step, in the other direction; index 0 or negative elements are
+                // static, as for the mouse, and never take focus.
                 foreach (GUIElement e in GUIElements)
                 {
                     if (focusedElement != null)
-                        if (e.index == (focusedElement.index - 1))
+                        if (e.index == (focusedElement.index - 1) && e.index > 0)
                         {
                             focusedElement = e;
                             controlerButtonTimeout = TimeSpan.FromMilliseconds(155);

@@ -25,7 +25,7 @@ public class Particle
     public bool flame_effect { get; set; }
 
     /// <summary>
-    /// init overwrites this with the TTL, so the fade starts from the lifetime value.
+    /// init overwrites this with the TTL, at most 255, so the fade starts from the lifetime value.
     /// </summary>
     public int Alpha = 100;
 
@@ -57,9 +57,9 @@ public class Particle
         Size = size;
         TTL = ttl;
         Org_TTL = ttl;
-        // Alpha begins at the TTL. Color takes an int alpha clamped to 0..255, so a TTL over 255
+        // Alpha begins at the TTL, at most 255, so it reaches zero as the TTL does; a TTL over 255
         // draws fully opaque until it fades below that.
-        Alpha = Org_TTL;
+        Alpha = Math.Min(Org_TTL, 255);
 
         drawMode = _DrawMode;
         drawEffect = _DrawEffect;

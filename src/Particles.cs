@@ -43,7 +43,7 @@ public class Particles
         {
             if (random.Next(1, 4) > 1)
             {
-                this.particles.Add(new Particle(Texture, Location, new Vector2((float)Math.Cos(rotation + s_rot) * 2.0f, (float)Math.Sin(rotation + s_rot)) * 2.0f,
+                this.particles.Add(new Particle(Texture, Location, new Vector2((float)Math.Cos(rotation + s_rot) * 2.0f, (float)Math.Sin(rotation + s_rot) * 2.0f),
                  0.0f, 0.0f, Color.White, size, 50, Effects.None, DrawMode.Front, DrawEffect.Additive));
             }
         }
@@ -76,7 +76,7 @@ public class Particles
         for (int i = 0; i < num; i++)
         {
             angle += 0.29f;
-            particles.Add(new Particle(texture, postion, new Vector2((float)Math.Cos(angle) * (float)random.NextDouble(), (float)Math.Sin(angle)) * (float)random.NextDouble(),
+            particles.Add(new Particle(texture, postion, new Vector2((float)Math.Cos(angle), (float)Math.Sin(angle)) * (float)random.NextDouble(),
              0.0f, 0.0f, Color.White, (size / 20), 100, Effects.Flame, DrawMode.Front, DrawEffect.Additive));
         }
     }

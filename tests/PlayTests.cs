@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Reflection;
 using GameJam;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
@@ -80,6 +82,10 @@ public class PlayTests
         Assert.True(Resources.particle.Count() > 0);
         game.Play(300);
         Assert.Null(Player.playerSprite);
+        // The blood fades out with its lifetime: its alpha is never above the frames it has left.
+        List<Particle> blood = (List<Particle>)typeof(Particles).GetField("particles", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Resources.particle);
+        Assert.NotEmpty(blood);
+        Assert.All(blood, particle => Assert.True(particle.Color.A <= particle.TTL));
         game.Play(80);
         Assert.NotNull(Player.playerSprite);
         Assert.Equal(-480, Player.position.X);
@@ -88,6 +94,18 @@ public class PlayTests
         Assert.Null(Player.playerSprite);
         game.Play(380);
         Assert.NotNull(Player.playerSprite);
+    }
+
+    [Fact]
+    public void HazardsKillOnlyWhereTheyAreDrawn()
+    {
+        // Beside the blade (drawn from x = -384 to -320), left of the spike (drawn from x = -64 to
+        // -32) and right of it: the sheep, drawn 49 px either side of its position, is not touched.
+        foreach (float x in new float[] { -250, -130, 29 })
+        {
+            game.PlaceInMain(x, 100);
+            Assert.NotNull(Player.playerSprite);
+        }
     }
 
     [Fact]

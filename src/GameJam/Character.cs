@@ -43,14 +43,14 @@ namespace GameJam
             playerSprite = _texture;
             position = _position;
             crosshair = _crosshair;
-            // Frames are 98x78 pixels; spriteRowNumber picks the column, as x = 98 *
-            // spriteRowNumber once Update runs.
-            spriteRect = new Rectangle(_texture.Width * spriteRowNumber, 0, 98, 78);
+            // Frames are 98x78 pixels; spriteRowNumber picks the column, at x = 98 *
+            // spriteRowNumber.
+            spriteRect = new Rectangle(98 * spriteRowNumber, 0, 98, 78);
             origin = new Vector2(spriteRect.Width / 2, spriteRect.Height / 2);
             // A null sprite leaves bb at default zero, which Main reads as no collision box.
             if (playerSprite != null)
             {
-                bb = new BoundingBox(new Vector3(_position.X, _position.Y, 0), new Vector3(position.X + spriteRect.Width, position.Y + spriteRect.Height, 0));
+                bb = new BoundingBox(new Vector3(_position - origin, 0), new Vector3(position - origin + new Vector2(spriteRect.Width, spriteRect.Height), 0));
             }
         }
 
@@ -169,7 +169,7 @@ namespace GameJam
 
         public void Update(GameTime gt)
         {
-            bb = new BoundingBox(new Vector3(position.X, position.Y, 0), new Vector3(position.X + spriteRect.Width, position.Y + spriteRect.Height, 0));
+            bb = new BoundingBox(new Vector3(position - origin, 0), new Vector3(position - origin + new Vector2(spriteRect.Width, spriteRect.Height), 0));
             if (fired)
             {
                 hookInterval += gt.ElapsedGameTime;

@@ -91,7 +91,7 @@ namespace GameJam
             {
                 foreach (Entity obj in Resources.entities)
                 {
-                    if (obj.bb.Intersects(Resources.Player.main.bb) && obj.bb.Min != Vector3.Zero)
+                    if (obj.bb.Intersects(Resources.Player.main.bb) && obj.bb.Min != obj.bb.Max)
                     {
                         Resources.Player.main.playerSprite = null;
                         // udead makes the blood splatter happen once per death though contact
@@ -100,9 +100,9 @@ namespace GameJam
                             Resources.particle.BloodSplatter(Resources.Sprites.blood, Resources.Player.main.position, 0f, 1f);
                         udead = true;
                     }
-                    // Hazards test both a box and a sphere; the zero centre or zero Min marks the
-                    // shape that is unused.
-                    if (obj.bs.Intersects(Resources.Player.main.bb) && obj.bs.Center != Vector3.Zero)
+                    // Hazards test both a box and a sphere; the zero radius or the empty box marks
+                    // the shape that is unused.
+                    if (obj.bs.Intersects(Resources.Player.main.bb) && obj.bs.Radius > 0)
                     {
                         Resources.Player.main.playerSprite = null;
                         if (!udead)
@@ -195,6 +195,10 @@ namespace GameJam
                 // centred world origin.
                 Resources.map.Draw(sb, new Rectangle(0, 0, Resources.viewport.Width, Resources.viewport.Height), pos + camera.Pos);
             sb.End();
+
+            // Back particles lie on the map, under the player and the hazards.
+            Resources.particle.DrawBack(sb,camera.GetTransformation());
+
             sb.Begin(SpriteSortMode.Deferred, null, null, DepthStencilState.Default, RasterizerState.CullNone, null, camera.GetTransformation());
 
                 Resources.Player.main.Draw(sb);
@@ -206,9 +210,8 @@ namespace GameJam
 
                 if (hookFired)
                 {
-                    // The hook is drawn at the aim point; the 89 is subtracted in radians from the
-                    // angle.
-                    sb.Draw(Resources.Sprites.hook, new Rectangle((int)Resources.Player.main.direction.X, (int)Resources.Player.main.direction.Y, 20, 30), null, Color.White, (float)Math.Atan2(Resources.Player.main.direction.Y - Resources.Player.main.position.Y, Resources.Player.main.direction.X - Resources.Player.main.position.X) - 89, new Vector2(10f, 15f), SpriteEffects.None, 0);
+                    // The hook is drawn at the aim point, turned 89 degrees back from the aim angle.
+                    sb.Draw(Resources.Sprites.hook, new Rectangle((int)Resources.Player.main.direction.X, (int)Resources.Player.main.direction.Y, 20, 30), null, Color.White, (float)Math.Atan2(Resources.Player.main.direction.Y - Resources.Player.main.position.Y, Resources.Player.main.direction.X - Resources.Player.main.position.X) - MathHelper.ToRadians(89), new Vector2(10f, 15f), SpriteEffects.None, 0);
                     DrawLine(sb, blank, 2, Color.Red, Resources.Player.main.position, Resources.Player.main.direction);
                 }
                 else
@@ -220,9 +223,8 @@ namespace GameJam
 
             sb.End();
 
-            // Front particles are drawn before back ones.
+            // Front particles are drawn over everything.
             Resources.particle.DrawFront(sb,camera.GetTransformation());
-            Resources.particle.DrawBack(sb,camera.GetTransformation());
         }
 
         public override void Reinitialize()
