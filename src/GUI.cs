@@ -20,7 +20,7 @@ class GUI
     /// Delay before keyboard or gamepad input is read again, so one held press does not move focus
     /// several steps in one go.
     /// </summary>
-    private TimeSpan controlerButtonTimeout = TimeSpan.FromMilliseconds(120);
+    private TimeSpan controllerButtonTimeout = TimeSpan.FromMilliseconds(120);
 
     /// <summary>
     /// Used to store theme elements for the GUI, always pass to the individual element after its been made
@@ -70,7 +70,7 @@ class GUI
     }
     public void ResetControllers()
     {
-        controlerButtonTimeout = TimeSpan.FromMilliseconds(120);
+        controllerButtonTimeout = TimeSpan.FromMilliseconds(120);
     }
     public void Update(GameTime gt)
     {
@@ -80,18 +80,18 @@ class GUI
 
         // Counts down each frame and is clamped to exactly zero, because input is read only at
         // zero.
-        if (controlerButtonTimeout > TimeSpan.Zero)
+        if (controllerButtonTimeout > TimeSpan.Zero)
         {
-            controlerButtonTimeout -= gt.ElapsedGameTime;
+            controllerButtonTimeout -= gt.ElapsedGameTime;
         }
         else
         {
-            controlerButtonTimeout = TimeSpan.Zero;
+            controllerButtonTimeout = TimeSpan.Zero;
         }
 
 
         // ugly input time
-        if (controlerButtonTimeout == TimeSpan.Zero)
+        if (controllerButtonTimeout == TimeSpan.Zero)
         {
             // DOWNARD BUTTON
             if (GamePad.GetState(PlayerIndex.One).IsButtonDown(Buttons.LeftThumbstickDown) || Keyboard.GetState(PlayerIndex.One).IsKeyDown(Keys.Down) || Keyboard.GetState(PlayerIndex.One).IsKeyDown(Keys.S))
@@ -106,7 +106,7 @@ class GUI
                             focusedElement = e;
                             // After a move the delay is 155 ms, a little longer than the 120 ms
                             // reset value.
-                            controlerButtonTimeout = TimeSpan.FromMilliseconds(155);
+                            controllerButtonTimeout = TimeSpan.FromMilliseconds(155);
                             break;
                         }
                 }
@@ -123,7 +123,7 @@ class GUI
                         if (e.index == (focusedElement.index - 1) && e.index > 0)
                         {
                             focusedElement = e;
-                            controlerButtonTimeout = TimeSpan.FromMilliseconds(155);
+                            controllerButtonTimeout = TimeSpan.FromMilliseconds(155);
                             break;
                         }
                 }
@@ -152,8 +152,8 @@ class GUI
             if (currentmouse != lastmouse)	// If the mouse has changed...
             {
                 // If the mouse just passed over this element...
-                if (currentmouse.X >= e.postion.X && currentmouse.X <= e.postion.X + e.size.X
-                    && currentmouse.Y >= e.postion.Y && currentmouse.Y <= e.postion.Y + e.size.Y
+                if (currentmouse.X >= e.position.X && currentmouse.X <= e.position.X + e.size.X
+                    && currentmouse.Y >= e.position.Y && currentmouse.Y <= e.position.Y + e.size.Y
 
                     // And it's not a static background image.....
                     && e.index > 0)

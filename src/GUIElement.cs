@@ -2,13 +2,13 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 
 /// <summary>
-/// One element of a GUI: index orders keyboard focus (0 or less never takes mouse focus), postion
+/// One element of a GUI: index orders keyboard focus (0 or less never takes mouse focus), position
 /// is its top-left corner and size its width and height.
 /// </summary>
 class GUIElement
 {
     public int index;
-    public Vector2 postion;
+    public Vector2 position;
     public Vector2 size;
 
     // GUI calls Hover on the focused element each frame it is focused.

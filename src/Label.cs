@@ -16,7 +16,7 @@ class Label : GUIElement
     public Label(int _index, int x, int y, string _text, GUI.Theme _theme, GUI.Callback _callback)
     {
         index = _index;
-        postion = new Vector2(x, y);
+        position = new Vector2(x, y);
         text = _text;
         theme = _theme;
         callback = _callback;
@@ -54,8 +54,8 @@ class Label : GUIElement
     public override void Draw(SpriteBatch sb)
     {
         if (hovered)
-            sb.DrawString(theme.label_text_hover_font, text, postion, theme.label_text_hover_colour);
+            sb.DrawString(theme.label_text_hover_font, text, position, theme.label_text_hover_colour);
         else
-            sb.DrawString(theme.label_text_font, text, postion, theme.label_text_colour);
+            sb.DrawString(theme.label_text_font, text, position, theme.label_text_colour);
     }
 }

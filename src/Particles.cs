@@ -35,7 +35,7 @@ public class Particles
         return particles.Count();
     }
 
-    public void Start_Effect_FlameThower(Texture2D Texture, Vector2 Location, float rotation, float size, int particles)
+    public void Start_Effect_FlameThrower(Texture2D Texture, Vector2 Location, float rotation, float size, int particles)
     {
         // The loop count comes from size, not from the particles argument. Each pass adds a
         // particle two times in three, since Next(1, 4) returns 1, 2 or 3.
@@ -66,7 +66,7 @@ public class Particles
         }
     }
 
-    public void CreateExplosion(Texture2D texture, Vector2 postion, float size)
+    public void CreateExplosion(Texture2D texture, Vector2 position, float size)
     {
         // Example: size 10 gives 40 particles, with the angle stepping 0.29 rad so they spread
         // around the circle.
@@ -76,17 +76,17 @@ public class Particles
         for (int i = 0; i < num; i++)
         {
             angle += 0.29f;
-            particles.Add(new Particle(texture, postion, new Vector2((float)Math.Cos(angle), (float)Math.Sin(angle)) * (float)random.NextDouble(),
+            particles.Add(new Particle(texture, position, new Vector2((float)Math.Cos(angle), (float)Math.Sin(angle)) * (float)random.NextDouble(),
              0.0f, 0.0f, Color.White, (size / 20), 100, Effects.Flame, DrawMode.Front, DrawEffect.Additive));
         }
     }
 
-    public void Smoke(Texture2D texture, Vector2 postion, float size)
+    public void Smoke(Texture2D texture, Vector2 position, float size)
     {
         // The angle is in [0, 1) radians, so smoke always drifts into the same quarter, toward +X
         // and +Y.
         double angle = random.NextDouble();
-        particles.Add(new Particle(texture, postion, new Vector2((float)Math.Cos(angle) * (float)random.NextDouble(), (float)Math.Sin(angle) * (float)random.NextDouble()),
+        particles.Add(new Particle(texture, position, new Vector2((float)Math.Cos(angle) * (float)random.NextDouble(), (float)Math.Sin(angle) * (float)random.NextDouble()),
          0.0f, 0.0f, Color.White, (size / 10), 50, Effects.Smoke, DrawMode.Front, DrawEffect.Additive));
     }
 

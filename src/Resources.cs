@@ -61,11 +61,11 @@ public static class Resources
     /// </summary>
     public static Vector2 GetTile(Vector2 position)
     {
-        Vector2 Cordinates;
+        Vector2 Coordinates;
         // Width / 2 is integer division, so an odd map width drops the half tile from the offset.
-        Cordinates.X = (int)Math.Floor((position.X / map.TileWidth) + (map.Width / 2));
-        Cordinates.Y = (int)Math.Floor((position.Y / map.TileHeight) + (map.Height / 2));
-        return (Cordinates);
+        Coordinates.X = (int)Math.Floor((position.X / map.TileWidth) + (map.Width / 2));
+        Coordinates.Y = (int)Math.Floor((position.Y / map.TileHeight) + (map.Height / 2));
+        return (Coordinates);
     }
 
     /// <summary>
