@@ -19,7 +19,7 @@ public class Particles
     private Vector2 velocity;
     private float s_rot;
 
-    float wtf;
+    float shootAngle;
 
     private TimeSpan cooldownBlood = new TimeSpan();
 
@@ -93,9 +93,9 @@ public class Particles
     public void ShootParticle(Texture2D texture, Vector2 position, float size)
     {
         // Each call turns the direction by 0.06 rad, so repeated shots sweep in a spiral.
-        wtf += 0.06f;
+        shootAngle += 0.06f;
 
-        particles.Add(new Particle(texture, position, new Vector2((float)Math.Cos(wtf), (float)Math.Sin(wtf)), (float)random.NextDouble(),
+        particles.Add(new Particle(texture, position, new Vector2((float)Math.Cos(shootAngle), (float)Math.Sin(shootAngle)), (float)random.NextDouble(),
         0.0f, Color.White, size , 2000, Effects.Flame, DrawMode.Front));
     }
 
