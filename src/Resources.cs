@@ -50,7 +50,7 @@ public static class Resources
 
         Player.main = new Character(Sprites.sheep, Sprites.crosshair, new Vector2(0, 0), 1f);
 
-        map = Map.Load((@"levelone.tmx"), content);
+        map = Map.Load(@"levelone.tmx", content);
 
         #endregion
     }

@@ -24,7 +24,6 @@ public static class ScreenManager
     {
         graphicsDevice = device;
         game = _game;
-        graphicsDevice = device;
     }
 
     /// <summary>

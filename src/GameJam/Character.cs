@@ -149,7 +149,7 @@ namespace GameJam
 
         public void FireHook(GameTime gt, bool _fired)
         {
-            hookpos = new Vector2(direction.X, direction.Y);
+            hookpos = direction;
             // The hook takes effect only when CheckMapCD accepts the aim point; a second fire
             // before landing is ignored while fired is set.
             if (Resources.CheckMapCD(hookpos))
@@ -178,7 +178,7 @@ namespace GameJam
                 {
                     position = hookpos + new Vector2(0, -128);
                     fired = false;
-                    Resources.CheckMapCD(new Vector2(hookpos.X, hookpos.Y));
+                    Resources.CheckMapCD(hookpos);
                 }
             }
             lastPosition = position;
