@@ -29,7 +29,8 @@ public class GameFixture : IDisposable
         Run(() =>
         {
             Game = new Game1();
-            // One Update per frame, even after a stall, so that the frame counts below are game time.
+            // One Update per frame, even after a stall, so that the frame counts below are game
+            // time.
             Game.MaxElapsedTime = Game.TargetElapsedTime;
             Game.RunOneFrame();
             FirstScreen = ScreenManager.ActiveScreen.Name;
